@@ -9,6 +9,47 @@ namespace Caltavex.Kurucu
     /// </summary>
     internal static class Yerel
     {
+        /// <summary>
+        /// DrawTextW format flags. Left and Top are zero, so they only document the intent.
+        /// </summary>
+        internal static class Dt
+        {
+            internal const uint Left = 0, Top = 0, Center = 0x1, VCenter = 0x4, WordBreak = 0x10,
+                SingleLine = 0x20, CalcRect = 0x400, NoPrefix = 0x800, EditControl = 0x2000;
+        }
+
+        internal const uint WS_OVERLAPPEDWINDOW = 0x00CF0000, WS_MAXIMIZEBOX = 0x00010000,
+            WS_SIZEBOX = 0x00040000, WS_CLIPCHILDREN = 0x02000000;
+        internal const uint WS_EX_APPWINDOW = 0x00040000, WS_EX_CONTROLPARENT = 0x00010000;
+        internal const uint MonitorDefaults2Nearest = 2, SWP_NOZORDER = 0x4, SWP_NOACTIVATE = 0x10;
+        internal const uint WmSetfont = 0x30, WmSeticon = 0x80, EmSetmargins = 0xD3;
+        internal const uint ImageIcon = 1, LrDefaultColor = 0;
+        internal const uint WsChild = 0x40000000, WsTabstop = 0x00010000, WsVscroll = 0x00200000;
+        internal const uint EsMultiline = 0x4, EsAutovscroll = 0x40, EsReadOnly = 0x800;
+        internal const uint OdsSelected = 0x1, OdsFocus = 0x10, OdsHotlight = 0x40, OdsNofocusrect = 0x200;
+        internal const uint SpiGetclientareaanimation = 0x1042;
+        internal const int EmLeft = 1, EmRight = 2, DwmwaCaptionColor = 35, DwmwaTextColor = 36;
+        internal const int SmoothingAntiAlias = 4, InterpolationHighQualityBicubic = 7,
+            PixelOffsetHighQuality = 2, CompositingHighQuality = 2;
+        internal const int FillModeAlternate = 0, UnitPixel = 2, LineJoinRound = 2, LineCapRound = 2,
+            CombineModeReplace = 0;
+
+        internal const uint WmDestroy = 0x2, WmPaint = 0xF, WmGettextlength = 0xE, WmErasebkgnd = 0x14,
+            WmNotify = 0x4E, WmCommand = 0x111, WmTimer = 0x113, WmCtlcoloredit = 0x133,
+            WmCtlcolorstatic = 0x138, WmDpichanged = 0x2E0, WmApp = 0x8000;
+        internal const uint EmSetsel = 0xB1, EmReplacesel = 0xC2;
+        internal const int NmCustomdraw = -12, CdrfSkipdefault = 4;
+        internal const uint CddsPrepaint = 1;
+        internal const int SwHide = 0, SwShownormal = 1, SwShow = 5, CwUsedefault = unchecked((int)0x80000000);
+        internal const int IdcArrow = 32512;
+        internal const uint CfUnicodetext = 13, GmemMoveable = 0x2;
+
+        /// <summary>
+        /// A window procedure. The delegate handed to RegisterClassExW must be kept referenced, or
+        /// the collector frees it while the window still calls it.
+        /// </summary>
+        internal delegate nint PencereYordami(nint hwnd, uint msg, nint wp, nint lp);
+
         [StructLayout(LayoutKind.Sequential)]
         internal struct INITCOMMONCONTROLSEX
         {
