@@ -260,16 +260,13 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
             ShowWindow(_ayrintiDugmesi, SwShow);
             y += S(24);
 
-            // The details box gives way first when the window would not fit on the screen.
+            // The details box gives way first when the window would not fit on the screen. It is
+            // sized while closed too, so the lines added meanwhile wrap and scroll at its width.
             int dugmeSirasi = _dugmeler.Length > 0 ? S(16) + S(32) : 0;
-            if (_ayrintiAcik)
-            {
-                y += S(6);
-                int boy = Math.Max(S(60), Math.Min(S(160), EnFazlaIstemciBoyu() - y - dugmeSirasi - S(24)));
-                MoveWindow(_ayrintiKutusu, x, y, w, boy, true);
-                y += boy;
-            }
+            int ayrintiBoy = Math.Max(S(60), Math.Min(S(160), EnFazlaIstemciBoyu() - y - S(6) - dugmeSirasi - S(24)));
+            MoveWindow(_ayrintiKutusu, x, y + S(6), w, ayrintiBoy, true);
             ShowWindow(_ayrintiKutusu, _ayrintiAcik ? SwShow : SwHide);
+            if (_ayrintiAcik) y += S(6) + ayrintiBoy;
 
             // Buttons sit right-aligned in their given order; the first one is the primary.
             int[] enler = new int[_dugmeler.Length];
