@@ -273,7 +273,7 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
             for (int i = 0; i < enler.Length; i++)
                 enler[i] = Math.Max(S(96), Genislik(dc, i == 0 ? _yDugmeKalin : _yDugme, _dugmeler[i].Metin) + S(32));
             int bx = x + w - enler.Sum() - S(8) * Math.Max(0, enler.Length - 1);
-            y += dugmeSirasi - (dugmeSirasi > 0 ? S(32) : 0);
+            if (enler.Length > 0) y += S(16);
             for (int i = 0; i < 3; i++)
             {
                 if (i < enler.Length)
@@ -283,7 +283,7 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
                 }
                 ShowWindow(_dugmeHwnd[i], i < enler.Length ? SwShow : SwHide);
             }
-            _istemciBoy = y + (dugmeSirasi > 0 ? S(32) : 0) + S(24);
+            _istemciBoy = y + (enler.Length > 0 ? S(32) : 0) + S(24);
         }
         finally { ReleaseDC(_hwnd, dc); }
     }
