@@ -28,6 +28,8 @@ public class GunlukTestleri
             Assert.StartsWith(Path.Combine(Path.GetTempPath(), "BriraVia-"), ilk.Yol);
             ilk.Dispose();
             Assert.EndsWith("  ilk", File.ReadAllText(ilk.Yol).TrimEnd());
+            File.Delete(ilk.Yol);
+            File.Delete(ikinci.Yol);
             return;
         }
     }
