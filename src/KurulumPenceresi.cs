@@ -163,11 +163,13 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
     }
 
     /// <summary>
-    /// The probe can wait for seconds, so it runs on a worker thread and posts its result back.
+    /// The probe can wait for seconds, so it runs on a worker thread and posts its result back;
+    /// meanwhile only "Kapat" is offered.
     /// </summary>
     private void Yokla()
     {
         _sihirbazDurumu = null;
+        _dugmeler = [("Kapat", Eylem.Kapat)];
         string adres = _sihirbaz!;
         nint hwnd = _hwnd;
         Task.Run(() => PostMessageW(hwnd, WmSihirbazDurumu, SihirbazYoklayici.Durum(adres), IntPtr.Zero));
@@ -191,7 +193,6 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
             case Eylem.AdresiKopyala: Kopyala(_sihirbaz ?? ""); break;
             case Eylem.YenidenDene:
                 Yokla();
-                _dugmeler = [("Kapat", Eylem.Kapat)];
                 Yenile();
                 break;
             case Eylem.Kapat: DestroyWindow(_hwnd); break;
@@ -273,17 +274,16 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
             for (int i = 0; i < enler.Length; i++)
                 enler[i] = Math.Max(S(96), Genislik(dc, i == 0 ? _yDugmeKalin : _yDugme, _dugmeler[i].Metin) + S(32));
             int bx = x + w - enler.Sum() - S(8) * Math.Max(0, enler.Length - 1);
-            if (enler.Length > 0) y += S(16);
             for (int i = 0; i < 3; i++)
             {
                 if (i < enler.Length)
                 {
-                    MoveWindow(_dugmeHwnd[i], bx, y, enler[i], S(32), true);
+                    MoveWindow(_dugmeHwnd[i], bx, y + S(16), enler[i], S(32), true);
                     bx += enler[i] + S(8);
                 }
                 ShowWindow(_dugmeHwnd[i], i < enler.Length ? SwShow : SwHide);
             }
-            _istemciBoy = y + (enler.Length > 0 ? S(32) : 0) + S(24);
+            _istemciBoy = y + dugmeSirasi + S(24);
         }
         finally { ReleaseDC(_hwnd, dc); }
     }
