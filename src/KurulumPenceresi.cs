@@ -69,6 +69,9 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
         _dpi = GetDpiForWindow(_hwnd);
         KaynaklariKur(_ornek);
         DenetimleriKur(_ornek, "Ayrıntılar");
+        // An edit box takes only about 32K characters by default; zero lifts that limit, so a long
+        // installation's later lines still reach the details box.
+        SendMessageW(_ayrintiKutusu, EmSetlimittext, IntPtr.Zero, IntPtr.Zero);
         DwmAyarla();
         Yerlestir();
         Boyutla(ortala: true);

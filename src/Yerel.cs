@@ -37,7 +37,7 @@ namespace Caltavex.Kurucu
         internal const uint WmDestroy = 0x2, WmPaint = 0xF, WmGettextlength = 0xE, WmErasebkgnd = 0x14,
             WmNotify = 0x4E, WmCommand = 0x111, WmTimer = 0x113, WmCtlcoloredit = 0x133,
             WmCtlcolorstatic = 0x138, WmDpichanged = 0x2E0, WmApp = 0x8000;
-        internal const uint EmSetsel = 0xB1, EmReplacesel = 0xC2;
+        internal const uint EmSetsel = 0xB1, EmReplacesel = 0xC2, EmSetlimittext = 0xC5;
         internal const int NmCustomdraw = -12, CdrfSkipdefault = 4;
         internal const uint CddsPrepaint = 1;
         internal const int SwHide = 0, SwShownormal = 1, SwShow = 5, CwUsedefault = unchecked((int)0x80000000);
