@@ -11,7 +11,7 @@ namespace Caltavex.Kurucu;
 using static Yerel;
 
 /// <summary>
-/// Pencerelerin ortak kabuğu: deneticiler, yazılar ve simgeler aynı düzende yerleşir.
+/// Pencerelerin ortak kabuğu: denetimler, yazılar ve simgeler aynı düzende yerleşir.
 /// Simgelerin tamamı vektör olarak çizilir.
 /// </summary>
 internal abstract class CaltavexPenceresi
@@ -83,23 +83,22 @@ internal abstract class CaltavexPenceresi
 
     protected int KutuYerlestir(nint dc, Kutu k, int x, int w, int y, SatirKurali kural)
     {
-        int boslukUst = S(14), boslukIc = S(18);
+        int icBosluk = S(14), simgeBoyu = S(18);
         // The text column starts after the outer padding, the icon width and a 10 DIP gap. At 96
         // DPI that is x+42, and it ends 14 DIP before the right edge.
-        int govdeX = x + boslukUst + boslukIc + S(10);
-        int govdeW = x + w - boslukUst - govdeX;
+        int govdeX = x + icBosluk + simgeBoyu + S(10);
+        int govdeW = x + w - icBosluk - govdeX;
         uint zemin = (uint)(k.Hata ? 0xFEF2F2 : 0xFFFBEB);
         uint cerceve = (uint)(k.Hata ? 0xF5C2C2 : 0xF3D98B);
         uint baslikRenk = (uint)(k.Hata ? 0x991B1B : 0x7C4A03);
         uint govdeRenk = (uint)(k.Hata ? 0x7F1D1D : 0x5B3A0A);
-        int y0 = y;
-        int baslangic = y + boslukUst;
+        int baslangic = y + icBosluk;
         int baslikBoy = Olc(dc, _yKutuBaslik, k.Baslik, govdeW);
 
         // The icon is centred vertically on the first title line, whatever the title's length.
         _sekiller.Add(new Sekil(SekilTuru.Simge,
-            Dikdortgen(x + boslukUst, baslangic + (SatirBoyu(dc, _yKutuBaslik) - boslukIc) / 2,
-                boslukIc, boslukIc), 0, 0, 0, k.Simge));
+            Dikdortgen(x + icBosluk, baslangic + (SatirBoyu(dc, _yKutuBaslik) - simgeBoyu) / 2,
+                simgeBoyu, simgeBoyu), 0, 0, 0, k.Simge));
         MetinEkle(Dikdortgen(govdeX, baslangic, govdeW, baslikBoy), k.Baslik, _yKutuBaslik,
             baslikRenk, Dt.Left | Dt.Top | Dt.NoPrefix | Dt.WordBreak);
         baslangic += baslikBoy;
@@ -142,7 +141,7 @@ internal abstract class CaltavexPenceresi
                 // line drawn can run past kural.Sinir. Once the limit is hit, every later line is
                 // either counted for the overflow note or, with no Tasma text, cut off by the
                 // break.
-                if (baslangic - y0 > S(kural.Sinir))
+                if (baslangic - y > S(kural.Sinir))
                 {
                     if (kural.Tasma is null) break;
                     tasan++;
@@ -192,10 +191,10 @@ internal abstract class CaltavexPenceresi
             baslangic += boy;
         }
 
-        baslangic += boslukUst;
+        baslangic += icBosluk;
         // The background is inserted at index 0 so it is painted before the icon that was added
         // earlier. Its height is known only now, after all the content has been measured.
-        _sekiller.Insert(0, new Sekil(SekilTuru.Kutu, Dikdortgen(x, y, w, baslangic - y), (uint)zemin, (uint)cerceve, S(8)));
+        _sekiller.Insert(0, new Sekil(SekilTuru.Kutu, Dikdortgen(x, y, w, baslangic - y), zemin, cerceve, S(8)));
         return baslangic;
     }
 
@@ -622,8 +621,7 @@ internal abstract class CaltavexPenceresi
                 break;
             case SimgeTuru.Uyari:
             {
-                nint yol;
-                GdipCreatePath(FillModeAlternate, out yol);
+                GdipCreatePath(FillModeAlternate, out nint yol);
                 GdipAddPathLine(yol, x + d * 0.50f, y + d * 0.10f, x + d * 0.94f, y + d * 0.87f);
                 GdipAddPathLine(yol, x + d * 0.94f, y + d * 0.87f, x + d * 0.06f, y + d * 0.87f);
                 GdipClosePathFigure(yol);
@@ -675,8 +673,8 @@ internal abstract class CaltavexPenceresi
         float x = _cubukAlan.Sol, y = _cubukAlan.Ust, en = _cubukAlan.En, boy = _cubukAlan.Boy;
 
         // Yuvarlatılmış zemin; dolgu bunun içinde kalır.
-        nint makbuz = Yuvarlak(x, y, en, boy, boy / 2f);
-        YolDoldur(g, makbuz, Argb(0xE7E9EC));
+        nint zemin = Yuvarlak(x, y, en, boy, boy / 2f);
+        YolDoldur(g, zemin, Argb(0xE7E9EC));
 
         // Both animations come from one clock, so each repaint shows the position for the current
         // time.
@@ -693,16 +691,16 @@ internal abstract class CaltavexPenceresi
                     // 0.875.
                     s = s < 0.5 ? 2 * s * s : 1 - Math.Pow(-2 * s + 2, 2) / 2;
                     // Çubuğun dörtte birinden biraz fazla; soldan girip sağdan çıkar.
-                    float g2 = en * 0.28f;
+                    float izEn = en * 0.28f;
                     // The trail starts one trail-width left of the bar and ends at its right edge,
                     // so it enters and leaves fully. The clip to the rounded track hides the parts
                     // outside. At en=200 the trail is 56 wide and its left edge runs from x-56 to
                     // x+200.
-                    float gx = x - g2 + (float)((en + g2) * s);
-                    GdipSetClipPath(g, makbuz, CombineModeReplace);
-                    nint ortak = Yuvarlak(gx, y, g2, boy, boy / 2f);
-                    YolDoldur(g, ortak, Argb(0x16A34A));
-                    GdipDeletePath(ortak);
+                    float izX = x - izEn + (float)((en + izEn) * s);
+                    GdipSetClipPath(g, zemin, CombineModeReplace);
+                    nint iz = Yuvarlak(izX, y, izEn, boy, boy / 2f);
+                    YolDoldur(g, iz, Argb(0x16A34A));
+                    GdipDeletePath(iz);
                     GdipResetClip(g);
                     break;
                 }
@@ -743,7 +741,7 @@ internal abstract class CaltavexPenceresi
                 }
             }
         }
-        finally { GdipDeletePath(makbuz); }
+        finally { GdipDeletePath(zemin); }
     }
 
     // ---------- Düğme & bağlantı -------------------------------------------------------
@@ -777,12 +775,11 @@ internal abstract class CaltavexPenceresi
             try
             {
                 Kalite(g);
-                float cizgi = Cizgi;
                 nint yol = Yuvarlak(rc.Sol, rc.Ust, rc.En, rc.Boy, S(6));
                 YolDoldur(g, yol, Argb(zemin));
                 GdipDeletePath(yol);
 
-                float kalem = odakta ? cizgi * 2 : cizgi;
+                float kalem = odakta ? Cizgi * 2 : Cizgi;
                 nint cerceve = Yuvarlak(rc.Sol + kalem / 2, rc.Ust + kalem / 2, rc.En - kalem, rc.Boy - kalem, S(6) - kalem / 2);
                 GdipCreatePen1(Argb(odakta ? 0x0969DAu : kenar), kalem, UnitPixel, out nint f);
                 GdipDrawPath(g, f, cerceve);
