@@ -27,7 +27,7 @@ internal sealed class Gunluk : IDisposable
     /// </summary>
     public static string Gizle(string s) => TokenDeseni.Replace(AnahtarDeseni.Replace(s, "$1<gizli>"), "<token>");
 
-    public static Gunluk Ac(string ek)
+    public static Gunluk? Ac(string ek)
     {
         try
         {

@@ -9,14 +9,14 @@ internal static class Metin
 {
     // Önkontrol satırı "Konu: gövde" biçimindedir; bilinen konular kullanıcıya uygun bir cümleye çevrilir,
     // uyarı gerektirmeyen konular için null döner, bilinmeyenler kısaltılarak olduğu gibi gösterilir.
-    public static string OnKontrolUyarisi(string satir)
+    public static string? OnKontrolUyarisi(string satir)
     {
         // The separator is colon plus space, so a colon inside a subject such as
         // "api.cloudflare.com:443" does not split it; a line with no separator (or one at position
         // 0) is treated as a bare subject with an empty body.
-        int konu = satir.IndexOf(": ", StringComparison.Ordinal);
-        string ad = konu > 0 ? satir[..konu] : satir;
-        string govde = konu > 0 ? satir[(konu + 2)..] : "";
+        int ayrac = satir.IndexOf(": ", StringComparison.Ordinal);
+        string ad = ayrac > 0 ? satir[..ayrac] : satir;
+        string govde = ayrac > 0 ? satir[(ayrac + 2)..] : "";
         switch (ad)
         {
             case "Akilli Uygulama Denetimi": case "Tarayici": case "Calistirma ilkesi":
@@ -25,8 +25,8 @@ internal static class Metin
             case "Saat dilimi":
                 // Only the part before the first colon of the body is shown as the zone name; with
                 // no colon, or a colon at position 0, the zone suffix is omitted entirely.
-                int tirnak = govde.IndexOf(':');
-                string dilim = tirnak > 0 ? " (" + govde[..tirnak] + ")" : "";
+                int ikiNokta = govde.IndexOf(':');
+                string dilim = ikiNokta > 0 ? " (" + govde[..ikiNokta] + ")" : "";
                 return "Saat dilimi Türkiye değil" + dilim + ": belge ve rapor saatleri kayar, otomatik güncelleme gece yerine başka bir saatte kurulur.";
             case "Cloudflare tuneli (TCP 7844)":
                 return govde.Contains("kapali", StringComparison.Ordinal)

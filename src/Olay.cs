@@ -31,8 +31,8 @@ internal readonly record struct Olay(OlayTuru Tur, string A = "", string B = "")
         olay = default;
         string[] s = satir.Split('|', 3);
         if (s.Length != 3 || !int.TryParse(s[0], NumberStyles.None, CultureInfo.InvariantCulture, out int no)
-            || no is < 0 or > 14 || s[1].Contains('|')) return false;
-        olay = new Olay((OlayTuru)(byte)no, s[2], s[1]);
+            || no is < 0 or > (int)OlayTuru.Bitti || s[1].Contains('|')) return false;
+        olay = new Olay((OlayTuru)no, s[2], s[1]);
         return true;
     }
 }

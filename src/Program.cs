@@ -17,7 +17,7 @@ internal static class Program
     [STAThread]
     private static int Main(string[] args)
     {
-        using Gunluk gunluk = Gunluk.Ac("");
+        using Gunluk? gunluk = Gunluk.Ac("");
         KurulumPenceresi? pencere = null;
         IOlayAlici alici;
         if (args.Contains("--konsol"))

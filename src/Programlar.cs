@@ -25,7 +25,7 @@ internal sealed class KonsolAlici : IOlayAlici
 }
 
 /// <summary>Olayları oturum günlüğüne yazar ve sonraki alıcıya iletir.</summary>
-internal sealed class GunlukluAlici(IOlayAlici ileri, Gunluk gunluk) : IOlayAlici
+internal sealed class GunlukluAlici(IOlayAlici ileri, Gunluk? gunluk) : IOlayAlici
 {
     public void Gonder(Olay olay)
     {
@@ -68,11 +68,11 @@ internal static class SihirbazYoklayici
             };
             // The connection always goes to IPv4 loopback with the URI's port, whatever host name
             // was given.
-            IAsyncResult bağlan = soket.BeginConnect(System.Net.IPAddress.Loopback, uri.Port, null, null);
+            IAsyncResult baglan = soket.BeginConnect(System.Net.IPAddress.Loopback, uri.Port, null, null);
             // Connection waits up to the timeout; receive and send use the same timeout through
             // the socket options.
-            if (!bağlan.AsyncWaitHandle.WaitOne(zamanAsimiMs)) return -1;
-            soket.EndConnect(bağlan);
+            if (!baglan.AsyncWaitHandle.WaitOne(zamanAsimiMs)) return -1;
+            soket.EndConnect(baglan);
             string istek = "GET " + uri.PathAndQuery + " HTTP/1.1\r\nHost: localhost:" + uri.Port
                 + "\r\nUser-Agent: BriraVia\r\nConnection: close\r\n\r\n";
             soket.Send(System.Text.Encoding.ASCII.GetBytes(istek));

@@ -21,7 +21,7 @@ public class GunlukTestleri
         string ek = "-test-" + Guid.NewGuid().ToString("N");
         for (int deneme = 0; ; deneme++)
         {
-            using Gunluk ilk = Gunluk.Ac(ek), ikinci = Gunluk.Ac(ek);
+            using Gunluk ilk = Gunluk.Ac(ek)!, ikinci = Gunluk.Ac(ek)!;
             ilk.Yaz("ilk");
             if (ikinci.Yol != ilk.Yol[..^4] + "-1.log" && deneme < 5) continue;
             Assert.Equal(ilk.Yol[..^4] + "-1.log", ikinci.Yol);
@@ -39,7 +39,7 @@ public class GunlukTestleri
     {
         Kaydedici sonraki = new();
         string yol;
-        using (Gunluk gunluk = Gunluk.Ac("-test-" + Guid.NewGuid().ToString("N")))
+        using (Gunluk gunluk = Gunluk.Ac("-test-" + Guid.NewGuid().ToString("N"))!)
         {
             GunlukluAlici alici = new(sonraki, gunluk);
             Olay[] olaylar = [Olay.Asama("dosyalar"), new Olay(OlayTuru.Adim, "Dosya 1 / 5"),
@@ -60,7 +60,7 @@ public class GunlukTestleri
     {
         Kaydedici sonraki = new();
 
-        new GunlukluAlici(sonraki, null!).Gonder(Olay.Satir("satir"));
+        new GunlukluAlici(sonraki, null).Gonder(Olay.Satir("satir"));
 
         Assert.Equal([Olay.Satir("satir")], sonraki.Olaylar);
     }

@@ -26,7 +26,7 @@ public class MetinTestleri
     [Fact]
     public void Uzun_bilinmeyen_satir_160_karakterde_kesilir()
     {
-        string uyari = Metin.OnKontrolUyarisi("Konu: " + new string('x', 300));
+        string uyari = Metin.OnKontrolUyarisi("Konu: " + new string('x', 300))!;
 
         Assert.Equal(161, uyari.Length);
         Assert.EndsWith("…", uyari);
