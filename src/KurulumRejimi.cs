@@ -29,11 +29,11 @@ internal enum Eylem
 /// <summary>
 /// UI iş parçacığına gönderilen olay türü.
 /// </summary>
+/// <remarks>
+/// The byte base keeps each queued event small; values above 255 would not fit.
+/// </remarks>
 internal enum OlayTuru : byte
 {
-    /// <summary>
-    /// The byte base keeps each queued event small; values above 255 would not fit.
-    /// </summary>
     Satir,
     Asama,
     Adim,

@@ -5,11 +5,11 @@ namespace Caltavex.Kurucu;
 /// </summary>
 internal enum SurumKiyasi
 {
-    /// <summary>
-    /// Bilinmiyor covers versions that cannot be compared.
-    /// </summary>
     Ayni,
     Eski,
     Yeni,
+    /// <summary>
+    /// Bilinmiyor covers versions that cannot be compared.
+    /// </summary>
     Bilinmiyor
 }
