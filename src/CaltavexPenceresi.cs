@@ -22,6 +22,13 @@ internal abstract class CaltavexPenceresi
     /// </summary>
     private static readonly int[] LogoGenislikleri = [232, 290, 348, 406, 464, 580, 696];
 
+    /// <summary>
+    /// The window's style flags. Boyutla and EnFazlaIstemciBoyu measure the frame with them, so a
+    /// derived window must be created with them too.
+    /// </summary>
+    protected const uint PencereStili = WS_OVERLAPPEDWINDOW & ~(WS_MAXIMIZEBOX | WS_SIZEBOX) | WS_CLIPCHILDREN,
+        PencereEkStili = WS_EX_APPWINDOW | WS_EX_CONTROLPARENT;
+
     protected uint _dpi = 96;
     protected readonly nint[] _dugmeHwnd = new nint[3];
     protected nint _yDurum, _yAlt, _yBaslik, _ySoruBaslik, _yGovde, _yKutuBaslik, _yKutu, _yDipnot;
@@ -235,12 +242,10 @@ internal abstract class CaltavexPenceresi
         if (!GetMonitorInfoW(MonitorFromWindow(_hwnd, MonitorDefaults2Nearest), ref mi))
             return int.MaxValue / 2;
 
-        // The same style flags as in Boyutla must be used, or the frame height subtracted here
-        // would not match the real window.
+        // The window's own style flags are used, or the frame height subtracted here would not
+        // match the real window.
         RECT kenarlik = new() { Sag = S(560), Alt = 0 };
-        AdjustWindowRectExForDpi(ref kenarlik,
-            WS_OVERLAPPEDWINDOW & ~(WS_MAXIMIZEBOX | WS_SIZEBOX) | WS_CLIPCHILDREN,
-            false, WS_EX_APPWINDOW | WS_EX_CONTROLPARENT, _dpi);
+        AdjustWindowRectExForDpi(ref kenarlik, PencereStili, false, PencereEkStili, _dpi);
         // The work-area height minus the frame and an 8 DIP margin is the tallest client area that
         // still fits on screen.
         return mi.rcWork.Boy - kenarlik.Boy - S(8);
@@ -252,9 +257,7 @@ internal abstract class CaltavexPenceresi
     protected unsafe void Boyutla(bool ortala)
     {
         RECT kenarlik = new() { Sag = S(560), Alt = _istemciBoy };
-        AdjustWindowRectExForDpi(ref kenarlik,
-            WS_OVERLAPPEDWINDOW & ~(WS_MAXIMIZEBOX | WS_SIZEBOX) | WS_CLIPCHILDREN,
-            false, WS_EX_APPWINDOW | WS_EX_CONTROLPARENT, _dpi);
+        AdjustWindowRectExForDpi(ref kenarlik, PencereStili, false, PencereEkStili, _dpi);
         int en = kenarlik.En, boy = kenarlik.Boy;
 
         GetWindowRect(_hwnd, out RECT mevcut);

@@ -62,9 +62,7 @@ internal sealed class KurulumPenceresi : CaltavexPenceresi, IOlayAlici
             lpszClassName = Marshal.StringToHGlobalUni(SinifAdi)
         };
         RegisterClassExW(ref sinif);
-        // The style flags are the ones Boyutla and EnFazlaIstemciBoyu measure the frame with.
-        _hwnd = CreateWindowExW(WS_EX_APPWINDOW | WS_EX_CONTROLPARENT, SinifAdi, "Gümrah API Kurulumu",
-            WS_OVERLAPPEDWINDOW & ~(WS_MAXIMIZEBOX | WS_SIZEBOX) | WS_CLIPCHILDREN,
+        _hwnd = CreateWindowExW(PencereEkStili, SinifAdi, "Gümrah API Kurulumu", PencereStili,
             CwUsedefault, CwUsedefault, 0, 0, IntPtr.Zero, IntPtr.Zero, _ornek, IntPtr.Zero);
         _dpi = GetDpiForWindow(_hwnd);
         KaynaklariKur(_ornek);
